@@ -1,5 +1,5 @@
 using System;
-using GpsRunningPlugin.Util;
+using MatrixPlugin.Utils;
 using ZoneFiveSoftware.Common.Data.Fitness;
 
 namespace MatrixPlugin
@@ -52,6 +52,11 @@ namespace MatrixPlugin
 			get { return Activity==null ? null : Activity.ReferenceId; }
 		}
 
+		public string ActivityName
+		{
+			get { return Activity==null ? null : Activity.Name; }
+		}
+
 		public float Distance
 		{
 			get { return m_distance; }
@@ -59,7 +64,7 @@ namespace MatrixPlugin
 
 		public string DistanceString
 		{
-			get { return UnitUtil.Distance.ToString(Distance, "u"); }
+			get { return Formatting.DistanceString(Distance, "u"); }
 		}
 
 		public TimeSpan EffectiveTime
@@ -82,12 +87,12 @@ namespace MatrixPlugin
 
 		public string ElevationString
 		{
-			get { return UnitUtil.Elevation.ToString(ElevationInMeters, "u"); }
+			get { return Formatting.ElevationString(ElevationInMeters, "u"); }
 		}
 
 		public string EffectiveTimeString
 		{
-			get { return UnitUtil.Time.ToString(EffectiveTime); }
+			get { return Formatting.Time(EffectiveTime); }
 		}
 
 		/// <summary>
@@ -122,7 +127,7 @@ namespace MatrixPlugin
 
 		public string SpeedString
 		{
-			get { return UnitUtil.Speed.ToString(Distance / EffectiveTime.TotalSeconds, Activity, "u"); }
+			get { return Formatting.SpeedString(Distance / EffectiveTime.TotalSeconds, Activity, "u"); }
 		}
 
 		public double Pace
@@ -134,7 +139,7 @@ namespace MatrixPlugin
 		public string PaceString
 		{
 			// The formatter is given speed, not Pace, so it produces the pace value itself.
-			get { return UnitUtil.Pace.ToString(Distance / EffectiveTime.TotalSeconds, Activity, "u"); }
+			get { return Formatting.PaceString(Distance / EffectiveTime.TotalSeconds, Activity, "u"); }
 		}
 
 		public DateTime StartTimeLocalTime
@@ -174,18 +179,18 @@ namespace MatrixPlugin
 			// not be null here.
 			float dDistance = distanceInfoForBaseActivity.Distance - Distance;
 			return String.Format("{0} ({1}{2})",
-			                     UnitUtil.Distance.ToString(Distance, ""),
+			                     Formatting.DistanceString(Distance, ""),
 			                     Activity.Equals(distanceInfoForBaseActivity.Activity) ? "*" : dDistance > 0 ? "+" : "",
-			                     UnitUtil.Distance.ToString(dDistance, "u"));
+			                     Formatting.DistanceString(dDistance, "u"));
 		}
 
 		public string ElevationStringComparedWithBaseActivity(DistanceInfo distanceInfoForBaseActivity)
 		{
 			float dElevation = distanceInfoForBaseActivity.ElevationInMeters - ElevationInMeters;
 			return String.Format("{0} ({1}{2})",
-			                     UnitUtil.Elevation.ToString(ElevationInMeters, ""),
+			                     Formatting.ElevationString(ElevationInMeters, ""),
 			                     Activity.Equals(distanceInfoForBaseActivity.Activity) ? "*" : dElevation > 0 ? "+" : "",
-			                     UnitUtil.Elevation.ToString(dElevation, "u"));
+			                     Formatting.ElevationString(dElevation, "u"));
 		}
 
 		public string EffectiveTimeComparedWithBaseActivity(DistanceInfo distanceInfoForBaseActivity)
@@ -222,18 +227,18 @@ namespace MatrixPlugin
 		{
 			double dSpeed = distanceInfoForBaseActivity.Speed - Speed;
 			return String.Format("{0} ({1}{2})",
-			                     UnitUtil.Speed.ToString(Distance / EffectiveTime.TotalSeconds, Activity, "u"),
+			                     Formatting.SpeedString(Distance / EffectiveTime.TotalSeconds, Activity, "u"),
 			                     Activity.Equals(distanceInfoForBaseActivity.Activity) ? "*" : dSpeed > 0 ? "+" : "",
-			                     UnitUtil.Speed.ToString(dSpeed, Activity, "u"));
+			                     Formatting.SpeedString(dSpeed, Activity, "u"));
 		}
 
 		public string PaceStringComparedWithBaseActivity(DistanceInfo distanceInfoForBaseActivity)
 		{
 			double dPace = distanceInfoForBaseActivity.Pace - Pace;
 			return String.Format("{0} ({1}{2})",
-			                     UnitUtil.Pace.ToString(Distance / EffectiveTime.TotalSeconds, Activity, "u"),
+			                     Formatting.PaceString(Distance / EffectiveTime.TotalSeconds, Activity, "u"),
 			                     Activity.Equals(distanceInfoForBaseActivity.Activity) ? "*" : dPace > 0 ? "+" : "",
-			                     UnitUtil.Pace.ToString(dPace, Activity, "u"));
+			                     Formatting.PaceString(dPace, Activity, "u"));
 		}
 
 		#endregion

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZoneFiveSoftware.Common.Visuals;
 using ZoneFiveSoftware.Common.Visuals.Fitness;
-using ZoneFiveSoftware.Common.Visuals.Channel;
-using ZoneFiveSoftware.Common.Visuals.Chart;
-using ZoneFiveSoftware.Common.Visuals.TableControl;
 using MatrixPlugin.Properties;
 
 using System.Globalization;

@@ -16,7 +16,7 @@ namespace MatrixPlugin
         {
             InitializeComponent();
             BackColor = visualTheme.Control;
-            this.Icon = System.Drawing.Icon.FromHandle(MatrixPlugin.Properties.Resources.Windows_Table_32x32.GetHicon());
+            this.Icon = System.Drawing.Icon.FromHandle(Properties.Resources.Windows_Table_32x32.GetHicon());
             // Runs after InitializeComponent so the theme's colours replace the designer's fixed
             // white background and border.
             this.textBox.ThemeChanged(visualTheme);

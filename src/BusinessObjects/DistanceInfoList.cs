@@ -22,7 +22,7 @@ namespace MatrixPlugin.BusinessObjects
                                     Snippets.UserPreferredSpeedString(distanceInfo.Distance, distanceInfo.EffectiveTime),
                                     acbMax40.Substring(acbMax40.IndexOf("|")+1),
                                     Snippets.UserPreferredDistanceString(distanceInfo.Distance),
-                                    distanceInfo.StoppedTimeAsFormattedString());
+                                    distanceInfo.StoppedTimeAsFormattedString);
           sb.AppendLine(withspeed);
         }
         return sb.ToString();
