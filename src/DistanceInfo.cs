@@ -238,7 +238,7 @@ namespace MatrixPlugin
 			return String.Format("{0} ({1}{2})",
 			                     Formatting.PaceString(Distance / EffectiveTime.TotalSeconds, Activity, "u"),
 			                     Activity.Equals(distanceInfoForBaseActivity.Activity) ? "*" : dPace > 0 ? "+" : "",
-			                     Formatting.PaceString(dPace, Activity, "u"));
+			                     Formatting.PaceString(1 / dPace, Activity, "u"));
 		}
 
 		#endregion

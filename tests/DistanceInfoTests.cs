@@ -55,7 +55,8 @@ namespace MatrixPlugin.Tests
             Assert.Equal("0:08:30 (+60s.)", effort.EffectiveTimeComparedWithBaseActivity(longer));
             Assert.Equal("0:09:30 (-60s.)", longer.EffectiveTimeComparedWithBaseActivity(effort));
             Assert.Equal("14.12 km/h (+1.67 km/h)", effort.SpeedStringComparedWithBaseActivity(longer));
-            Assert.Equal("4:15 min/km (*- min/km)", effort.PaceStringComparedWithBaseActivity(effort));
+            Assert.Equal("4:15 min/km (*0:00 min/km)", effort.PaceStringComparedWithBaseActivity(effort));
+            Assert.Equal("4:15 min/km (-0:27 min/km)", effort.PaceStringComparedWithBaseActivity(longer));
         }
 
         [Fact]
