@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZoneFiveSoftware.Common.Visuals;
+using Image = System.Drawing.Image;
 
 namespace MatrixPlugin
 {
@@ -68,7 +69,7 @@ namespace MatrixPlugin
             this.textBox.BorderColor = Color.FromArgb(123, 114, 108);
             this.textBox.ButtonImage = (Image)null;
             this.textBox.Font = new Font("Courier New", 9.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
-            this.textBox.Location = new Point(13, 13);
+            this.textBox.Location = new System.Drawing.Point(13, 13);
             this.textBox.Margin = new Padding(4,4,4,4);
             this.textBox.Multiline = true;
             this.textBox.Name = "textBox";
@@ -87,7 +88,7 @@ namespace MatrixPlugin
             this.okbutton.HyperlinkStyle = false;
             this.okbutton.ImageMargin = 2;
             this.okbutton.LeftImage = (Image)null;
-            this.okbutton.Location = new Point(286, 467);
+            this.okbutton.Location = new System.Drawing.Point(286, 467);
             this.okbutton.Name = "okbutton";
             this.okbutton.PushStyle = true;
             this.okbutton.RightImage = (Image)null;

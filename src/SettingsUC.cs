@@ -60,9 +60,9 @@ namespace MatrixPlugin
             this.textBoxToleranceForLength = new ZoneFiveSoftware.Common.Visuals.TextBox();
             this.SuspendLayout();
             this.labelToleranceForLength.AutoSize = true;
-            this.labelToleranceForLength.Location = new Point(3, 6);
+            this.labelToleranceForLength.Location = new System.Drawing.Point(3, 6);
             this.labelToleranceForLength.Name = "labelToleranceForLength";
-            this.textBoxToleranceForLength.Location = new Point(200, 3);
+            this.textBoxToleranceForLength.Location = new System.Drawing.Point(200, 3);
             this.textBoxToleranceForLength.Name = "textBoxToleranceForLength";
             this.textBoxToleranceForLength.Size = new Size(100, 20);
             this.textBoxToleranceForLength.TabIndex = 1;
