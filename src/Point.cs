@@ -140,9 +140,9 @@ namespace MatrixPlugin
                 double angle = Math.Acos((distanceFromPreviousTrackpointToPoint * distanceFromPreviousTrackpointToPoint + distancePreviousTrackpointToTrackpoint * distancePreviousTrackpointToTrackpoint - distanceFromTrackpointToPoint * distanceFromTrackpointToPoint) / (2.0f * distanceFromPreviousTrackpointToPoint * distancePreviousTrackpointToTrackpoint));
                 double adjacentSide = distanceFromPreviousTrackpointToPoint * Math.Cos(angle);
 
-                // The projection must fall before the far end of the segment, and the
-                // perpendicular offset (hypotenuse times sine) must be inside the radius.
-                if (adjacentSide < distancePreviousTrackpointToTrackpoint && (distanceFromPreviousTrackpointToPoint * Math.Sin(angle)) < radius)
+                // The projection must fall on the segment, not behind its start or past its far
+                // end, and the perpendicular offset (hypotenuse times sine) must be inside the radius.
+                if (adjacentSide >= 0 && adjacentSide < distancePreviousTrackpointToTrackpoint && (distanceFromPreviousTrackpointToPoint * Math.Sin(angle)) < radius)
                 {
                     // For example, with a 100 m segment and a 30 m projection, the result is 1 -
                     // 0.3 = 0.7.
@@ -174,9 +174,9 @@ namespace MatrixPlugin
 			{
 				foundNewClosest = true;
 			}
-			else if (prevPoint != null)
+			else if (prevPoint != null && dist < currentClosestEntryStruct.distanceError)
 			{
-				float prevTPDistance = newEntry.Value.DistanceMetersToPoint(prevPoint._gpsPoint);
+				float prevTPDistance = prevPoint._gpsPoint.DistanceMetersToPoint(_gpsPoint);
 				float distPct = checkPass(prevPoint._gpsPoint, prevTPDistance, newEntry.Value, dist, _gpsPoint, _maxDistanceError);
 				if (distPct > 0)
 				{
