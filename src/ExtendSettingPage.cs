@@ -28,7 +28,7 @@ namespace MatrixPlugin
         {
             #region Private Members
 
-            private SettingsUC crpcontrol;
+            private SettingsUC settingsControl;
 
             #endregion
             #region Public Interface
@@ -49,8 +49,8 @@ namespace MatrixPlugin
             {
                 // Each call builds a new control and replaces the stored one, so later theme and
                 // culture changes reach only the most recently created control.
-                crpcontrol = new SettingsUC();
-                return crpcontrol;
+                settingsControl = new SettingsUC();
+                return settingsControl;
             }
 
             public bool HidePage()
@@ -75,8 +75,8 @@ namespace MatrixPlugin
             {
                 // The control exists only after CreatePageControl has run; a theme change before
                 // then is dropped.
-                if (crpcontrol != null)
-                    crpcontrol.ThemeChanged(visualTheme);
+                if (settingsControl != null)
+                    settingsControl.ThemeChanged(visualTheme);
             }
             public string Title
             {
@@ -87,8 +87,8 @@ namespace MatrixPlugin
             {
                 // As with ThemeChanged, a culture change before the control exists is not passed
                 // on.
-                if (crpcontrol != null)
-                    crpcontrol.UICultureChanged(culture);
+                if (settingsControl != null)
+                    settingsControl.UICultureChanged(culture);
             }
 
             #endregion

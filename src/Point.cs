@@ -97,40 +97,39 @@ namespace MatrixPlugin
 
             foreach (KeyValuePair<string, ClosestEntryStruct> kvp in _closestEntries)
             {
-                ClosestEntryStruct entryStruct1 = kvp.Value;
+                ClosestEntryStruct thisPointEntryStruct = kvp.Value;
                 ClosestEntryStruct otherPointEntryStruct = otherPoint.GetClosestEntryForActivity(kvp.Value.activity);
                 // Unmatched records keep float.MaxValue in both fields. So an activity that either
                 // point never matched fails this test, and the other point must be reached later
                 // than this one.
-                if (otherPointEntryStruct.distanceFromStart < float.MaxValue && otherPointEntryStruct.secondsFromStart > entryStruct1.secondsFromStart)
+                if (otherPointEntryStruct.distanceFromStart < float.MaxValue && otherPointEntryStruct.secondsFromStart > thisPointEntryStruct.secondsFromStart)
                 {
-                    float distance = (otherPointEntryStruct.distanceFromStart - entryStruct1.distanceFromStart);
-                    float totalSeconds = (otherPointEntryStruct.secondsFromStart - entryStruct1.secondsFromStart);
-                    TimeSpan stoppedTime = otherPointEntryStruct.stoppedTime - entryStruct1.stoppedTime;
+                    float distance = (otherPointEntryStruct.distanceFromStart - thisPointEntryStruct.distanceFromStart);
+                    float totalSeconds = (otherPointEntryStruct.secondsFromStart - thisPointEntryStruct.secondsFromStart);
+                    TimeSpan stoppedTime = otherPointEntryStruct.stoppedTime - thisPointEntryStruct.stoppedTime;
                     // The cast truncates fractional seconds: 125.9 s becomes 2:05.
                     TimeSpan time = new TimeSpan(0, 0, (int)totalSeconds);
-                    DateTime padding = entryStruct1.startTime;
-                    DistanceInfo distanceInfo = new DistanceInfo(kvp.Value.activity, padding, time, distance, stoppedTime, includeStoppedTime);
-                    distanceInfo.SetElevation(otherPointEntryStruct.entry.Value.ElevationMeters, entryStruct1.entry.Value.ElevationMeters);
+                    DistanceInfo distanceInfo = new DistanceInfo(kvp.Value.activity, thisPointEntryStruct.startTime, time, distance, stoppedTime, includeStoppedTime);
+                    distanceInfo.SetElevation(otherPointEntryStruct.entry.Value.ElevationMeters, thisPointEntryStruct.entry.Value.ElevationMeters);
                     distanceInfoList.Add(distanceInfo);
                 }
             }
             return distanceInfoList;
         }
 
-        private float checkPass(IGPSPoint previousTrackpoint, float distanceFromPreviousTrackpointToPoint, IGPSPoint trackpoint, float distanceFromTrackpointToPoint, IGPSPoint _gpsPoint, float radius)
+        private float checkPass(IGPSPoint previousTrackpoint, float distanceFromPreviousTrackpointToPoint, IGPSPoint trackpoint, float distanceFromTrackpointToPoint, IGPSPoint gpsPoint, float radius)
 		{
             float distancePercentage = 0;
-            if (previousTrackpoint == null || trackpoint == null || _gpsPoint == null)
+            if (previousTrackpoint == null || trackpoint == null || gpsPoint == null)
                 return distancePercentage;
 
 			// This is a cheap pre-check. The point must lie between the two trackpoints in
 			// latitude or in longitude, or one trackpoint must be within radius times √2. For a
 			// radius of 50 m that is about 70.7 m.
-			if (previousTrackpoint.LatitudeDegrees > _gpsPoint.LatitudeDegrees && trackpoint.LatitudeDegrees < _gpsPoint.LatitudeDegrees ||
-				previousTrackpoint.LatitudeDegrees < _gpsPoint.LatitudeDegrees && trackpoint.LatitudeDegrees > _gpsPoint.LatitudeDegrees ||
-				previousTrackpoint.LongitudeDegrees > _gpsPoint.LongitudeDegrees && trackpoint.LongitudeDegrees < _gpsPoint.LongitudeDegrees ||
-				previousTrackpoint.LongitudeDegrees < _gpsPoint.LongitudeDegrees && trackpoint.LongitudeDegrees > _gpsPoint.LongitudeDegrees ||
+			if (previousTrackpoint.LatitudeDegrees > gpsPoint.LatitudeDegrees && trackpoint.LatitudeDegrees < gpsPoint.LatitudeDegrees ||
+				previousTrackpoint.LatitudeDegrees < gpsPoint.LatitudeDegrees && trackpoint.LatitudeDegrees > gpsPoint.LatitudeDegrees ||
+				previousTrackpoint.LongitudeDegrees > gpsPoint.LongitudeDegrees && trackpoint.LongitudeDegrees < gpsPoint.LongitudeDegrees ||
+				previousTrackpoint.LongitudeDegrees < gpsPoint.LongitudeDegrees && trackpoint.LongitudeDegrees > gpsPoint.LongitudeDegrees ||
 				distanceFromPreviousTrackpointToPoint < (radius * Math.Sqrt(2d)) || distanceFromTrackpointToPoint < (radius * Math.Sqrt(2d)))
 			{
                 double distancePreviousTrackpointToTrackpoint = previousTrackpoint.DistanceMetersToPoint(trackpoint);

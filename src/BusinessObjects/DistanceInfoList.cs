@@ -14,16 +14,16 @@ namespace MatrixPlugin.BusinessObjects
         foreach (var distanceInfo in this)
         {
           // Names are cut to 40 characters and padded so the columns line up in the tooltip.
-          var acbMax40 = distanceInfo.ActivityName.Substring(0,
+          var activityNameMax40 = distanceInfo.ActivityName.Substring(0,
                                        distanceInfo.ActivityName.Length > 40 ? 40 : distanceInfo.ActivityName.Length);
-          acbMax40 = acbMax40.PadRight(40);
-          var withspeed = string.Format("{0}       {1}       {2}       {3}       Stopped: {4}",
+          activityNameMax40 = activityNameMax40.PadRight(40);
+          var toolTipLine = string.Format("{0}       {1}       {2}       {3}       Stopped: {4}",
                                     distanceInfo.EffectiveTime,
                                     Snippets.UserPreferredSpeedString(distanceInfo.Distance, distanceInfo.EffectiveTime),
-                                    acbMax40.Substring(acbMax40.IndexOf("|")+1),
+                                    activityNameMax40.Substring(activityNameMax40.IndexOf("|")+1),
                                     Snippets.UserPreferredDistanceString(distanceInfo.Distance),
                                     distanceInfo.StoppedTimeAsFormattedString);
-          sb.AppendLine(withspeed);
+          sb.AppendLine(toolTipLine);
         }
         return sb.ToString();
       }
