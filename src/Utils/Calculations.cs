@@ -95,7 +95,7 @@ namespace MatrixPlugin.Utils
             if (timediffInS > 0)
             {
                 float distanceInM = entry2.Value.DistanceMetersToPoint(entry1.Value);
-                speedInKmPerH = (distanceInM / timediffInS) * 3.6f;
+                speedInKmPerH = (distanceInM / timediffInS) * (float)MetersPerSecondToKmPerHour;
             }
             return speedInKmPerH;
         }
