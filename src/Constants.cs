@@ -15,7 +15,7 @@ namespace MatrixPlugin
         /// </summary>
         public const double MetersPerSecondToKmPerHour = 3600.0 / 1000.0;
         public static readonly double LessThanThisSpeedEqualsStopped = 3;
-        public static readonly float MaxToleranceError = (float)100.0;
+        public static readonly float MaxToleranceError = 100.0f;
         /// <summary>
         /// Built once from the APPDATA environment variable with a trailing backslash, so file
         /// names can be appended directly.

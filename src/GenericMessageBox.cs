@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZoneFiveSoftware.Common.Visuals;
-using Image = System.Drawing.Image;
 
 namespace MatrixPlugin
 {
@@ -67,7 +66,7 @@ namespace MatrixPlugin
             this.textBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.textBox.BackColor = Color.White;
             this.textBox.BorderColor = Color.FromArgb(123, 114, 108);
-            this.textBox.ButtonImage = (Image)null;
+            this.textBox.ButtonImage = null;
             this.textBox.Font = new Font("Courier New", 9.75F, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             this.textBox.Location = new System.Drawing.Point(13, 13);
             this.textBox.Margin = new Padding(4,4,4,4);
@@ -83,15 +82,15 @@ namespace MatrixPlugin
             this.okbutton.BackColor = Color.Transparent;
             this.okbutton.BorderColor = Color.FromArgb(100, 40, 50, 120);
             this.okbutton.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.okbutton.CenterImage = (Image)null;
+            this.okbutton.CenterImage = null;
             this.okbutton.DialogResult = DialogResult.OK;
             this.okbutton.HyperlinkStyle = false;
             this.okbutton.ImageMargin = 2;
-            this.okbutton.LeftImage = (Image)null;
+            this.okbutton.LeftImage = null;
             this.okbutton.Location = new System.Drawing.Point(286, 467);
             this.okbutton.Name = "okbutton";
             this.okbutton.PushStyle = true;
-            this.okbutton.RightImage = (Image)null;
+            this.okbutton.RightImage = null;
             this.okbutton.Size = new Size(75, 23);
             this.okbutton.TabIndex = 3;
             this.okbutton.Text = "OK";
@@ -102,8 +101,8 @@ namespace MatrixPlugin
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(666, 502);
-            this.Controls.Add((System.Windows.Forms.Control)this.okbutton);
-            this.Controls.Add((System.Windows.Forms.Control)this.textBox);
+            this.Controls.Add(this.okbutton);
+            this.Controls.Add(this.textBox);
             this.MinimizeBox = false;
             this.MinimumSize = new Size(674, 536);
             this.Name = "GenericMessageBox";

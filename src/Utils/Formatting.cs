@@ -8,10 +8,10 @@ namespace MatrixPlugin.Utils
 {
   public class Formatting
   {
-    public static float ParseElevation(string p)
+    public static float ParseElevation(string text)
     {
       Length.Units du = MatrixPlugin.GetApplication().SystemPreferences.ElevationUnits;
-      return (float)Length.ParseDistanceMeters(p, ref du);
+      return (float)Length.ParseDistanceMeters(text, ref du);
     }
 
     public static string LengthToString(double value, Length.Units units, string fmt)
@@ -58,9 +58,9 @@ namespace MatrixPlugin.Utils
     private static double GetSpeed(double value, ref Length.Units du, IActivity activity, Speed.Units kind)
     {
       double ret = value;
-      Length tmp = GetSpeedLength(activity, kind);
-      du = tmp.ValueUnits;
-      ret /= (float)tmp.Value;
+      Length referenceLength = GetSpeedLength(activity, kind);
+      du = referenceLength.ValueUnits;
+      ret /= (float)referenceLength.Value;
       ret = GetLength(ret, du);
       if (kind == Speed.Units.Speed)
         ret *= SecondsPerHour;
@@ -92,12 +92,10 @@ namespace MatrixPlugin.Utils
 
     public static string SpeedPaceString(double value, IActivity activity, Speed.Units kind, string fmt)
     {
-      string ret  = ""; // Value.
       string unit = ""; // Unit label.
-      Length.Units speedUnit = Length.Units.Meter;
 
-      Length temp = GetSpeedLength(activity, kind);
-      speedUnit = temp.ValueUnits;
+      Length referenceLength = GetSpeedLength(activity, kind);
+      Length.Units speedUnit = referenceLength.ValueUnits;
 
       // A trailing u or U is not a numeric format: it asks for a space and the unit label after
       // the number, and is stripped first. fmt must not be null.
@@ -105,8 +103,7 @@ namespace MatrixPlugin.Utils
       {
         fmt = fmt.Remove(fmt.Length - 1); // Remove u or U
 
-        unit = Speed.Label(kind, temp);
-        unit = @" " + unit;
+        unit = " " + Speed.Label(kind, referenceLength);
       }
 
       // An empty format falls back to the default precision of the reference length's unit.
@@ -114,9 +111,7 @@ namespace MatrixPlugin.Utils
         fmt = "N" + Length.DefaultDecimalPrecision(speedUnit);
 
       // The value is meters covered in one second, hence the one-second span.
-      ret = Speed.ToString(value, new TimeSpan(0, 0, 1), kind, temp, fmt);
-
-      return ret + unit;
+      return Speed.ToString(value, new TimeSpan(0, 0, 1), kind, referenceLength, fmt) + unit;
     }
 
     public static string Time(TimeSpan time)

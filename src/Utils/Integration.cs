@@ -10,8 +10,7 @@ namespace MatrixPlugin.Utils {
         {
             // Names without an assembly qualifier resolve only from the calling assembly or
             // mscorlib.
-            Type t = Type.GetType(clrType);
-            return t;
+            return Type.GetType(clrType);
         }
 
     }
